@@ -140,3 +140,17 @@ public class MainController : MonoBehaviour
         sfxSource.Play();
     }
 }
+
+/// <summary>
+/// Pages in Open's index order; Main comes first, so a new MainController starts on Main.
+/// </summary>
+public enum Menu
+{
+    Main,
+    Brawlers,
+    Shop,
+    Setting,
+    Profile,
+    Icons,
+    Achivements,
+}

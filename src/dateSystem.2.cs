@@ -40,3 +40,14 @@ public class AchiveSave
 {
     public List<AState> state = new List<AState>(new AState[3]);
 }
+
+/// <summary>
+/// Saved state of one achievement tier; a new save holds zeros, so the first member is a tier not
+/// yet reached.
+/// </summary>
+public enum AState
+{
+    InProgress,
+    Done,
+    Given,
+}
