@@ -20,7 +20,7 @@ public static class Host
     static readonly HashSet<Component> quiet = new HashSet<Component>();
     static readonly Dictionary<Component, string> shownValues = new Dictionary<Component, string>();
     static HashSet<GameObject> existing = new HashSet<GameObject>(), visible = new HashSet<GameObject>();
-    static bool newScene;
+    static int scenesLoaded, scenesReported;
 
     static Host() => Application.urlOpened += url => Show("page opened: " + url);
 
@@ -40,10 +40,10 @@ public static class Host
     {
         for (int i = 0; i < count; i++)
         {
-            bool loaded = newScene;
+            int loaded = scenesLoaded;
             PlayerLoop.Frame();
             // A scene loaded at the end of this frame starts its scripts on the next one.
-            if (newScene && !loaded)
+            if (scenesLoaded != loaded)
                 PlayerLoop.Frame();
         }
     }
@@ -124,7 +124,7 @@ public static class Host
     internal static void SceneLoaded()
     {
         overlays.RemoveAll(o => o.overlay == null);
-        newScene = true;
+        scenesLoaded++;
     }
 
     /// <summary>Adds to the screen each object shown, hidden, created or removed, and each changed content.</summary>
@@ -132,6 +132,8 @@ public static class Host
     {
         var all = Object.FindObjectsOfType<GameObject>(true);
         var nowVisible = all.Where(OnScreen).ToHashSet();
+        bool newScene = scenesLoaded != scenesReported;
+        scenesReported = scenesLoaded;
         if (newScene)
         {
             Show("-- Main scene --");
@@ -164,7 +166,6 @@ public static class Host
         }
         existing = all.ToHashSet();
         visible = nowVisible;
-        newScene = false;
     }
 
     static string Value(Component component) => component switch
