@@ -12,8 +12,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+
+        /// <summary>Nothing is heard.</summary>
+        public void Play() { }
     }
 
     /// <summary>
@@ -144,8 +145,10 @@ namespace UnityEngine.UI
         /// <summary>A tap: onClick fires only when the button is interactable and active.</summary>
         public void Press()
         {
-            if (interactable && gameObject.activeInHierarchy)
-                onClick.Invoke();
+            if (!interactable || !gameObject.activeInHierarchy)
+                return;
+            try { onClick.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
     }
 

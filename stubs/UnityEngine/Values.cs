@@ -21,8 +21,6 @@ namespace UnityEngine
         public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator *(Vector3 v, float d) => new Vector3(v.x * d, v.y * d, v.z * d);
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     /// <summary>Rotations are kept but not applied: every object in the scenes stays unrotated.</summary>
@@ -67,7 +65,6 @@ namespace UnityEngine
         /// <summary>The host's fixed frame step.</summary>
         public static float deltaTime = 0.02f;
         internal static double now;
-        public static float time => (float)now;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
