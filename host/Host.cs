@@ -123,7 +123,8 @@ public static class Host
 
     internal static void SceneLoaded()
     {
-        overlays.RemoveAll(o => o.overlay == null);
+        overlays.Clear();
+        quiet.Clear();
         scenesLoaded++;
     }
 
