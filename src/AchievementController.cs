@@ -124,9 +124,9 @@ public class AchievementController : MonoBehaviour
             pointsGM[i].SetActive(true);
         }
 
-        // The first non-Given state among the first three tiers becomes current. Each Given tier
-        // passed on the way plays its Complete animation.
-        for (int i = 0; i < 3; i++)
+        // The first non-Given state among the tiers becomes current. Each Given tier passed on the
+        // way plays its Complete animation.
+        for (int i = 0; i <= AchiveLenght; i++)
         {
             if (DateSystem.save.achive[achiveID].state[i] != AState.Given)
             {

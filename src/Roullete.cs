@@ -94,7 +94,8 @@ public class Roullete : MonoBehaviour
                 RaycastHit2D hitCof = Physics2D.Raycast(stripCof.position, Vector2.up);//Задается расположение множителя
 
                 // With no cell over a marker, that strip's speed is set to a small step toward -5,
-                // so ScrollScript keeps moving it.
+                // so ScrollScript keeps moving it, and the spin stays open until both rays hit a
+                // cell.
                 if (hitBox.collider == null && scrollSpeedBox == 0)//Если луч ни во что не попал и скорость равна 0
                 {
                     scrollSpeedBox = Mathf.MoveTowards(scrollSpeedBox, -5, velocityBox * Time.deltaTime);//То переносим объект в надлежащее место
@@ -102,6 +103,11 @@ public class Roullete : MonoBehaviour
                 if (hitCof.collider == null && scrollSpeedCof == 0)//Если луч ни во что не попал и скорость равна 0
                 {
                     scrollSpeedCof = Mathf.MoveTowards(scrollSpeedCof, -5, velocityCof * Time.deltaTime);//То переносим объект в надлежащее место
+                }
+                if (hitBox.collider == null || hitCof.collider == null)
+                {
+                    openCase = true;
+                    return;
                 }
 
                 soundBox.clip = effectDropBrawler;//Выбираем нужный звук
