@@ -82,7 +82,7 @@ public class ADSController : MonoBehaviour, IRewardedVideoAdListener
             adBox = false;
 
             // The box is rolled through OpenBox's coroutine, which waits 0.7 s before calling
-            // Сalculation.
+            // Calculation.
             StartCoroutine(boxController.GetADSBox());
         }
         if(freeGems)

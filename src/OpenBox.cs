@@ -1,7 +1,7 @@
 /*
  * Runs the box-opening flow. Open checks the balance in the box's currency and deducts the price.
  * It then either rolls the contents at once or, for the box named "ADS", starts a rewarded video
- * whose completion later calls GetADSBox. Сalculation adds a random coin amount, counts the open
+ * whose completion later calls GetADSBox. Calculation adds a random coin amount, counts the open
  * for achievements and triggers the box animation. CloseBoxPanel then plays the coin sound and
  * animation, and CloseCoinsPanel hands the box to Roullete. isOpenBox blocks further opens once
  * set. A one-second countdown stored under the "Box" PlayerPrefs key locks the basic box and
@@ -69,7 +69,7 @@ public class OpenBox : MonoBehaviour
                     // GetADSBox.
                     if (iBox.BoxName != "ADS")
                     {
-                        Сalculation(); // проводим рассчеты: кол-во монеток и выпадающие бр.
+                        Calculation(); // проводим рассчеты: кол-во монеток и выпадающие бр.
                         isOpenBox = true;
                     }
                     else
@@ -93,7 +93,7 @@ public class OpenBox : MonoBehaviour
 
                 if (iBox.BoxName != "ADS")
                 {
-                    Сalculation();  // проводим рассчеты: кол-во монеток и выпадающие бр.
+                    Calculation();  // проводим рассчеты: кол-во монеток и выпадающие бр.
                     isOpenBox = true;
                 }
                 else
@@ -112,7 +112,7 @@ public class OpenBox : MonoBehaviour
     /// <summary>
     /// Расчет
     /// </summary>
-    private void Сalculation()  // Расчет 
+    private void Calculation()  // Расчет 
     {
         // AllBoxes counts every roll, including ad boxes, and feeds achievement slot 11.
         DateSystem.save.AllBoxes++;
@@ -242,6 +242,6 @@ public class OpenBox : MonoBehaviour
     {
         // Called by ADSController after a finished video; the roll happens 0.7 s later.
         yield return new WaitForSeconds(0.7f);
-        Сalculation();
+        Calculation();
     }
 }
