@@ -35,7 +35,7 @@ public class AchievementController : MonoBehaviour
 
     private Animator myAnimator;
     private int achiveID;
-    private int AchiveLenght;
+    private int lastTier;
     private int currAch;
 
     private int currValue;
@@ -51,7 +51,7 @@ public class AchievementController : MonoBehaviour
         achiveID = achiveSO.ID;
         // This holds the index of the last tier, not the tier count, so loops and lookups below
         // use it inclusively.
-        AchiveLenght = achiveSO.Info.Length - 1;
+        lastTier = achiveSO.Info.Length - 1;
 
         LoadAchive();
     }
@@ -64,12 +64,12 @@ public class AchievementController : MonoBehaviour
         // tier. After that, the shown value is capped at the final target. Example: with targets
         // 5, 10 and 20, a value of 7 on tier 1 shows "7/10", and a value of 25 on tier 2 shows
         // "20/20".
-        if (currValue < achiveSO.Info[AchiveLenght].MaxValue)
+        if (currValue < achiveSO.Info[lastTier].MaxValue)
         {
             progressText.text = currValue + "/" + achiveSO.Info[currAch].MaxValue;
         }
         else
-            progressText.text = achiveSO.Info[AchiveLenght].MaxValue + "/" + achiveSO.Info[currAch].MaxValue;
+            progressText.text = achiveSO.Info[lastTier].MaxValue + "/" + achiveSO.Info[currAch].MaxValue;
 
         // A tier is promoted to Done only if it is not already Given, so a claimed tier never
         // becomes claimable again.
@@ -119,14 +119,14 @@ public class AchievementController : MonoBehaviour
     /// </summary>
     public void LoadAchive()//Загрузка ачивок
     {
-        for (int i = 0; i <= AchiveLenght; i++)
+        for (int i = 0; i <= lastTier; i++)
         {
             pointsGM[i].SetActive(true);
         }
 
         // The first non-Given state among the tiers becomes current. Each Given tier passed on the
         // way plays its Complete animation.
-        for (int i = 0; i <= AchiveLenght; i++)
+        for (int i = 0; i <= lastTier; i++)
         {
             if (DateSystem.save.achive[achiveID].state[i] != AState.Given)
             {
@@ -141,11 +141,11 @@ public class AchievementController : MonoBehaviour
 
         // If the last tier is already claimed, the row shows as finished and the button is hidden.
         // currAch stays on the last tier, so the texts still index a valid entry.
-        if (DateSystem.save.achive[achiveID].state[AchiveLenght] == AState.Given)
+        if (DateSystem.save.achive[achiveID].state[lastTier] == AState.Given)
         {
             myAnimator.SetTrigger("Done");
             bttnGM.SetActive(false);
-            currAch = AchiveLenght;
+            currAch = lastTier;
         }
 
         GetAcihive();
@@ -161,11 +161,11 @@ public class AchievementController : MonoBehaviour
 
         points[currAch].SetTrigger("Complete");
 
-        if (DateSystem.save.achive[achiveID].state[AchiveLenght] == AState.Given)
+        if (DateSystem.save.achive[achiveID].state[lastTier] == AState.Given)
         {
             myAnimator.SetTrigger("Done");
             bttnGM.SetActive(false);
-            currAch = AchiveLenght;
+            currAch = lastTier;
         }
         else
         {
