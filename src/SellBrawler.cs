@@ -48,12 +48,12 @@ public class SellBrawler : MonoBehaviour
         // Disabling the button stops a second tap from selling the same cards again while the Out
         // animation plays.
         blockButton.interactable = false;
-        int dontStoppedCoins = price * selectQuantityCard;
+        int earnedCoins = price * selectQuantityCard;
         DateSystem.save.brawlers[id] -= selectQuantityCard;
-        DateSystem.save.coins += dontStoppedCoins;
+        DateSystem.save.coins += earnedCoins;
         // CollectedCoins is the lifetime total shown in statistics, so it grows with every coin
         // gain.
-        DateSystem.save.CollectedCoins += dontStoppedCoins;
+        DateSystem.save.CollectedCoins += earnedCoins;
         updateStats.Invoke();
 
         myAnimator.SetTrigger("Out");
