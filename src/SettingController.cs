@@ -20,24 +20,24 @@ public class SettingController : MonoBehaviour
 
     private string[] txt = new string[] { "ON", "OFF" };
 
-    private PanelController MyAnimator;
+    private PanelController panel;
 
     private void Start()
     {
-        MyAnimator = GetComponent<PanelController>();
+        panel = GetComponent<PanelController>();
         CheckSetting();
     }
 
     //Открыть меню настроек
     public void OpenSetting()
     {
-        MyAnimator.FadeIn();
+        panel.FadeIn();
     }
 
     //Закрыть меню настроек
     public void CloseSetting()
     {
-        MyAnimator.FadeOut();
+        panel.FadeOut();
     }
 
 
