@@ -17,23 +17,23 @@ public class GeneratorBgElements : MonoBehaviour
     }
     private void ObjGeneration()
     {
-        Transform position;
+        Transform spawnPoint;
 
         // isPos flips on each call, so spawns go pos1, pos2, pos1 and so on when it starts true.
-        if (isPos == true)
+        if (isPos)
         {
-            position = pos1;//если isPos, то присваиваем Pos1
+            spawnPoint = pos1;//если isPos, то присваиваем Pos1
             isPos = false;
         }
         else
         {
-            position = pos2;//если нет, то Pos2
+            spawnPoint = pos2;//если нет, то Pos2
             isPos = true;
         }
 
-        GameObject go = Instantiate(prefab, new Vector2(0, 0), position.rotation);//Создаем новый элемент
+        GameObject go = Instantiate(prefab, new Vector2(0, 0), spawnPoint.rotation);//Создаем новый элемент
 
-        go.transform.position = new Vector3(position.transform.position.x, position.transform.position.y, position.transform.position.z);//Задаем элементу выбранную позицию
+        go.transform.position = spawnPoint.position;//Задаем элементу выбранную позицию
 
         // Scale is reset to 1 after parenting the new element to the panel.
         go.transform.SetParent(genPanel.transform);
