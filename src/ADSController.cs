@@ -116,10 +116,9 @@ public class ADSController : MonoBehaviour, IRewardedVideoAdListener
     /// </summary>
     public void GetCoins()
     {
-        bool b = WatchADS();
         // The flag is true only if a video started. The other reward flag is cleared, so one video
         // never pays both gems and coins.
-        freeCoins = b;
+        freeCoins = WatchADS();
         freeGems = false;
     }
     /// <summary>
@@ -127,8 +126,7 @@ public class ADSController : MonoBehaviour, IRewardedVideoAdListener
     /// </summary>
     public void GetGems()
     {
-        bool b = WatchADS();
-        freeGems = b;
+        freeGems = WatchADS();
         freeCoins = false;
     }
 
