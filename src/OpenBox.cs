@@ -4,7 +4,7 @@
  * whose completion later calls GetADSBox. Calculation adds a random coin amount, counts the open
  * for achievements and triggers the box animation. CloseBoxPanel then plays the coin sound and
  * animation, and CloseCoinsPanel hands the box to Roullete. isOpenBox blocks further opens once
- * set. A one-second countdown stored under the "Box" PlayerPrefs key locks the basic box and
+ * set. A ten-second countdown stored under the "Box" PlayerPrefs key locks the basic box and
  * carries over between runs.
  */
 using System.Collections;
